@@ -96,6 +96,16 @@ namespace IS51BasicTerminal
 
 		private System.ComponentModel.IContainer components;
 
+		public Form1()
+		{
+			InitializeComponent();
+			sioDialog = new SioDialog();
+			userDialog = new UserDialog();
+			// The port is the one that tSSioLabel names, as in schnittstelleToolStripMenuItem_Click.
+			serialPort1.PortName = tSSioLabel.Text;
+			serialPort1.Open();
+		}
+
 		/// <summary>
 		/// Disposes the designer components, including the serial port and the timer. base.Dispose
 		/// still runs if that throws.
