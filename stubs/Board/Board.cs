@@ -60,6 +60,13 @@ namespace IS51BasicTerminal.Stubs
 			get { lock (received) return received.ToString(); }
 		}
 
+		/// <summary>Sends text to the program as the interpreter's output.</summary>
+		public void Send(string text)
+		{
+			byte[] bytes = Encoding.GetEncoding(28591).GetBytes(text);
+			write(master, bytes, (IntPtr)bytes.Length);
+		}
+
 		void Serve()
 		{
 			byte[] buf = new byte[512];
@@ -73,8 +80,7 @@ namespace IS51BasicTerminal.Stubs
 				StringBuilder answer = new StringBuilder();
 				for (int i = 0; i < n; i++)
 					Take((char)buf[i], answer);
-				byte[] bytes = Encoding.GetEncoding(28591).GetBytes(answer.ToString());
-				write(master, bytes, (IntPtr)bytes.Length);
+				Send(answer.ToString());
 			}
 		}
 
