@@ -101,6 +101,12 @@ namespace IS51BasicTerminal
 			InitializeComponent();
 			sioDialog = new SioDialog();
 			userDialog = new UserDialog();
+			if (File.Exists("BasTerm.cfg")) {
+				ReadConfig();
+			}
+			foreach (System.Windows.Forms.ToolStripMenuItem baudItem in baudrateToolStripMenuItem.DropDownItems) {
+				baudItem.Checked = baudItem.Text == serialPort1.BaudRate.ToString();
+			}
 			// The port is the one that tSSioLabel names, as in schnittstelleToolStripMenuItem_Click.
 			serialPort1.PortName = tSSioLabel.Text;
 			serialPort1.Open();
@@ -1375,6 +1381,46 @@ namespace IS51BasicTerminal
 			sWriter.WriteLine(sUTip6);
 			sWriter.Close();
 			return;
+		}
+
+		/// <summary>
+		/// Reads BasTerm.cfg back in the order that WriteConfig writes it. A user button gets the
+		/// same rule as in the UserButton handlers: an empty title or "User N" leaves it disabled.
+		/// </summary>
+		private void ReadConfig() {
+			string[] sCfg = File.ReadAllLines("BasTerm.cfg");
+
+			cfgPath = sCfg[0];
+			sTFileLabel.Text = cfgPath;
+			LoadBtn.Enabled = File.Exists(cfgPath);
+			sSioNr = sCfg[1];
+			tSSioLabel.Text = sSioNr;
+			sBaud = sCfg[2];
+			iBaud = int.Parse(sBaud);
+			serialPort1.BaudRate = iBaud;
+			tSBaudLabel.Text = sBaud + " Baud";
+			ReadUserButton(sCfg, 1, UBtn1, out sUTit1, out sUser1, out sUTip1);
+			ReadUserButton(sCfg, 2, UBtn2, out sUTit2, out sUser2, out sUTip2);
+			ReadUserButton(sCfg, 3, UBtn3, out sUTit3, out sUser3, out sUTip3);
+			ReadUserButton(sCfg, 4, UBtn4, out sUTit4, out sUser4, out sUTip4);
+			ReadUserButton(sCfg, 5, UBtn5, out sUTit5, out sUser5, out sUTip5);
+			ReadUserButton(sCfg, 6, UBtn6, out sUTit6, out sUser6, out sUTip6);
+		}
+
+		private void ReadUserButton(string[] sCfg, int iNr, System.Windows.Forms.Button uBtn, out string sUTit, out string sUser, out string sUTip) {
+			string sDefault = "User " + iNr;
+
+			sUTit = sCfg[3 * iNr];
+			sUser = sCfg[3 * iNr + 1];
+			sUTip = sCfg[3 * iNr + 2];
+			if (sUTit == "" || sUTit == sDefault) {
+				sUTit = sDefault;
+				sUser = "";
+				sUTip = sDefault;
+			}
+			uBtn.Enabled = sUTit != sDefault;
+			uBtn.Text = sUTit;
+			toolTip1.SetToolTip(uBtn, sUTip);
 		}
 
 		/// <summary>

@@ -18,6 +18,9 @@ namespace IS51BasicTerminal.Tests
 				Assert.Equal("COM1", t.Status("tSSioLabel"));
 				Assert.Equal("115200 Baud", t.Status("tSBaudLabel"));
 				Assert.Equal("Leer", t.Status("sTFileLabel"));
+				Assert.Equal(new[] { "115200" }, t.CheckedRates());
+				Assert.False(t.Get<Button>("LoadBtn").Enabled);
+				Assert.False(t.Get<Button>("UBtn1").Enabled);
 			}
 		}
 
@@ -91,7 +94,7 @@ namespace IS51BasicTerminal.Tests
 			using (var t = new Terminal()) {
 				t.Item("toolStripMenuItem6").PerformClick();
 				Assert.Equal("9600 Baud", t.Status("tSBaudLabel"));
-				Assert.Equal(new[] { "9600" }, ((ToolStripMenuItem)t.Item("baudrateToolStripMenuItem")).DropDownItems.Cast<ToolStripMenuItem>().Where(i => i.Checked).Select(i => i.Text));
+				Assert.Equal(new[] { "9600" }, t.CheckedRates());
 				Assert.Equal("9600", t.Config(3));
 			}
 		}

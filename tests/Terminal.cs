@@ -44,6 +44,9 @@ namespace IS51BasicTerminal.Tests
 		static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
 			items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : new ToolStripItem[0]));
 
+		public IEnumerable<string> CheckedRates() =>
+			((ToolStripMenuItem)Item("baudrateToolStripMenuItem")).DropDownItems.Cast<ToolStripMenuItem>().Where(i => i.Checked).Select(i => i.Text);
+
 		public string Status(string name) => Get<StatusStrip>("statusStrip1").Items[name].Text;
 
 		public string Text => Get<RichTextBox>("RTBox").Text;
