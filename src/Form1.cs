@@ -530,7 +530,7 @@ namespace IS51BasicTerminal
 			// 
 			this.OpenFileDlg.DefaultExt = "BAS";
 			this.OpenFileDlg.FileName = "BASICNEU";
-			this.OpenFileDlg.Filter = "Basic (*.BAS)|*.BAS|Basic (*.LIS)|*.LIS|Text (*.TXT)|*.TXT|Alle (*.*)|*.*\"";
+			this.OpenFileDlg.Filter = "Basic (*.BAS)|*.BAS|Basic (*.LIS)|*.LIS|Text (*.TXT)|*.TXT|Alle (*.*)|*.*";
 			this.OpenFileDlg.RestoreDirectory = true;
 			// 
 			// ListBtn
