@@ -27,12 +27,15 @@ namespace IS51BasicTerminal.Tests
 		}
 
 		[Fact]
-		public void SavedFileThatExistsCanBeSent()
+		public void SavedFilePortAndRateAreTaken()
 		{
 			string file = typeof(ConfigTests).Assembly.Location;
-			using (var t = new Terminal(new[] { file, "COM1", "115200" }.Concat(Enumerable.Repeat("", 18)).ToArray())) {
+			using (var t = new Terminal(new[] { file, "COM2", "4800" }.Concat(Enumerable.Repeat("", 18)).ToArray())) {
 				Assert.Equal(file, t.Status("sTFileLabel"));
 				Assert.True(t.Get<Button>("LoadBtn").Enabled);
+				Assert.Equal("COM2", t.Status("tSSioLabel"));
+				Assert.Equal(" ", t.Sent(() => t.Click("InitBtn"), 1));
+				Assert.Equal(new[] { "4800" }, t.CheckedRates());
 				Assert.False(t.Get<Button>("UBtn1").Enabled);
 				Assert.Equal("User 1", t.Get<Button>("UBtn1").Text);
 			}

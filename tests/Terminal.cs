@@ -12,8 +12,9 @@ using Xunit;
 namespace IS51BasicTerminal.Tests
 {
 	/// <summary>
-	/// A temporary working folder with the board linked there as COM1 and the real Form1 started
-	/// in it; the tests drive the window through its own controls.
+	/// A temporary working folder with the board linked there as COM1 (or as the port that the
+	/// given BasTerm.cfg names) and the real Form1 started in it; the tests drive the window
+	/// through its own controls.
 	/// </summary>
 	sealed class Terminal : IDisposable
 	{
@@ -26,7 +27,7 @@ namespace IS51BasicTerminal.Tests
 			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 			if (config.Length > 0)
 				File.WriteAllLines("BasTerm.cfg", config);
-			Board = new Board("COM1");
+			Board = new Board(config.Length > 0 ? config[1] : "COM1");
 			Start();
 		}
 
