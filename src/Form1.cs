@@ -109,7 +109,11 @@ namespace IS51BasicTerminal
 			}
 			// The port is the one that tSSioLabel names, as in schnittstelleToolStripMenuItem_Click.
 			serialPort1.PortName = tSSioLabel.Text;
-			serialPort1.Open();
+			try {
+				serialPort1.Open();
+			} catch (Exception ex) {
+				MessageBox.Show(ex.Message, "Meldung");
+			}
 		}
 
 		/// <summary>
@@ -879,9 +883,9 @@ namespace IS51BasicTerminal
 			string sStr;
 			int iCnt;
 
-			iCnt = serialPort1.BytesToRead;	// Bytes im Eingangspuffer?
-			// Skips the read and the scroll when nothing arrived, so an idle port causes no UI
-			// updates.
+			iCnt = serialPort1.IsOpen ? serialPort1.BytesToRead : 0;	// Bytes im Eingangspuffer?
+			// Skips the read and the scroll when nothing arrived or the port could not be opened,
+			// so an idle port causes no UI updates.
 			if (iCnt != 0) {
 				sStr = serialPort1.ReadExisting();
 				RTBox.AppendText(sStr);
@@ -1053,7 +1057,12 @@ namespace IS51BasicTerminal
 			}
 			serialPort1.Close();
 			serialPort1.PortName = tSSioLabel.Text;
-			serialPort1.Open();
+			// A port that is in use or missing stays closed; the message says why.
+			try {
+				serialPort1.Open();
+			} catch (Exception ex) {
+				MessageBox.Show(ex.Message, "Meldung");
+			}
 			WriteConfig();
 		}
 

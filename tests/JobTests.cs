@@ -115,6 +115,15 @@ namespace IS51BasicTerminal.Tests
 				t.Answer<SioDialog>(() => t.Item("schnittstelleToolStripMenuItem").PerformClick(), d => Terminal.Press(d, "Abbrechen"));
 				Assert.Equal(" ", t.Sent(() => t.Click("InitBtn"), 1, second));
 				Assert.Equal("", t.Board.Received);
+				// A missing port stays closed with a message, and the timer goes on without it.
+				t.Answer<Form>(() => t.Answer<SioDialog>(() => t.Item("schnittstelleToolStripMenuItem").PerformClick(), d => {
+					d.SioListBox.Items.Add("COM3");
+					d.SioListBox.SelectedItem = "COM3";
+					Terminal.Press(d, "OK");
+				}), box => Terminal.Press(box, "OK"), "Meldung");
+				System.Threading.Thread.Sleep(300);
+				Application.DoEvents();
+				Assert.Equal("COM3", t.Status("tSSioLabel"));
 			}
 		}
 

@@ -76,13 +76,16 @@ namespace IS51BasicTerminal.Tests
 			}
 		}
 
-		/// <summary>Opens a modal dialog with `open` and answers it with `answer` while it is shown.</summary>
-		public void Answer<T>(Action open, Action<T> answer) where T : Form
+		/// <summary>
+		/// Opens a modal dialog with `open` and answers it with `answer` while it is shown; with a
+		/// title, only the dialog of that title.
+		/// </summary>
+		public void Answer<T>(Action open, Action<T> answer, string title = null) where T : Form
 		{
 			bool answered = false;
 			using (var timer = new System.Windows.Forms.Timer { Interval = 50 }) {
 				timer.Tick += (s, e) => {
-					T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f != Form && f.Visible);
+					T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f != Form && f.Visible && (title == null || f.Text == title));
 					if (dialog == null)
 						return;
 					timer.Stop();
