@@ -1068,8 +1068,10 @@ namespace IS51BasicTerminal
 
 		/// <summary>
 		/// Uploads the selected file line by line. After each line it blocks until the device has
-		/// sent back at least as many bytes as were written, then shows that reply. The next line
-		/// is sent only after this, so lines do not overrun the device.
+		/// sent back at least as many bytes as were written, or until no further byte has come
+		/// for the port's ReadTimeout, then shows that reply; with no reply at all it stops. The
+		/// next line is sent only after this, so lines do not overrun the device. The file is
+		/// closed even when sending fails.
 		/// </summary>
 		private void LoadBtn_Click(object sender, System.EventArgs e) {
 			string sRl;
@@ -1079,27 +1081,38 @@ namespace IS51BasicTerminal
 			// The path comes from the status label, so it is only meaningful once a file was
 			// chosen. LoadBtn stays disabled until then.
 			sReader = new StreamReader(sTFileLabel.Text);
-			while (!sReader.EndOfStream) {
-				// ReadLine strips the line ending, so CR LF is added back here. Example: "10
-				// PRINT" becomes 10 characters.
-				sRl = sReader.ReadLine() + "\r\n";
-				int iBytesInBuffer, iLen;
-				// The wait threshold is the line with CR LF plus 2. Example: "10 PRINT" gives a
-				// length of 10 and iLen 12.
-				iLen = sRl.Length + 2;
-				// WriteLine appends the port's NewLine after sRl, so more bytes go out than sRl
-				// alone holds.
-				serialPort1.WriteLine(sRl);
-				// Busy loop on the UI thread. The form does not repaint or react until enough
-				// bytes have arrived.
-				do{
-					iBytesInBuffer = serialPort1.BytesToRead;
-				} while (iBytesInBuffer < iLen);
-				sRl = serialPort1.ReadExisting();
-				RTBox.AppendText(sRl);
-				RTBox.ScrollToCaret();
+			try {
+				while (!sReader.EndOfStream) {
+					// ReadLine strips the line ending, so CR LF is added back here. Example: "10
+					// PRINT" becomes 10 characters.
+					sRl = sReader.ReadLine() + "\r\n";
+					int iBytesInBuffer, iLen, iLast = -1, iTick = 0;
+					// The wait threshold is the line with CR LF plus 2. Example: "10 PRINT" gives a
+					// length of 10 and iLen 12.
+					iLen = sRl.Length + 2;
+					// WriteLine appends the port's NewLine after sRl, so more bytes go out than sRl
+					// alone holds.
+					serialPort1.WriteLine(sRl);
+					// Busy loop on the UI thread. The form does not repaint or react until enough
+					// bytes have arrived, or the device has sent nothing more for ReadTimeout.
+					do{
+						iBytesInBuffer = serialPort1.BytesToRead;
+						if (iBytesInBuffer != iLast) {
+							iLast = iBytesInBuffer;
+							iTick = Environment.TickCount;
+						}
+					} while (iBytesInBuffer < iLen && Environment.TickCount - iTick < serialPort1.ReadTimeout);
+					// Nothing came back at all: the device is off, so the rest is not sent.
+					if (iBytesInBuffer == 0) {
+						break;
+					}
+					sRl = serialPort1.ReadExisting();
+					RTBox.AppendText(sRl);
+					RTBox.ScrollToCaret();
+				}
+			} finally {
+				sReader.Close();
 			}
-			sReader.Close();
 
 		}
 

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -53,6 +54,22 @@ namespace IS51BasicTerminal.Tests
 				Assert.EndsWith("10 PRINT 1\r\n> 20 PRINT 2\r\n> 30 GOTO 10\r\n> ", t.Text);
 				t.Click("ListBtn");
 				t.WaitFor(() => t.Text.EndsWith("LIST\r\n10 PRINT 1\r\n20 PRINT 2\r\n30 GOTO 10\r\n> "));
+			}
+		}
+
+		[Fact]
+		public void SendDoesNotWaitForEverWhenTheBoardIsOff()
+		{
+			using (var t = new Terminal()) {
+				File.WriteAllLines("PROG.BAS", new[] { "10 PRINT 1", "20 PRINT 2" });
+				Open(t, "PROG.BAS");
+				t.Board.Off = true;
+				var watch = Stopwatch.StartNew();
+				// Answers far too late, so that a send that waits for an answer ends all the same.
+				using (new System.Threading.Timer(_ => t.Board.Send(new string('.', 20)), null, 3000, 3000))
+					t.Click("LoadBtn");
+				Assert.True(watch.ElapsedMilliseconds < 3000);
+				Assert.Equal("", t.Board.Received);
 			}
 		}
 	}

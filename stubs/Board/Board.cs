@@ -4,8 +4,8 @@
 // interpreter's command line: every byte but LF is echoed, a CR is answered with CR LF, what the
 // line asks for, then the prompt "> ". A line that starts with a number is kept as a program line
 // (the number alone deletes it), LIST sends the kept lines, NEW forgets them; other lines get only
-// the prompt. Run it as `mono Board.exe [path]` until it is stopped; the tests use the class
-// in-process.
+// the prompt. Switched Off, it answers nothing. Run it as `mono Board.exe [path]` until it is
+// stopped; the tests use the class in-process.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,6 +55,9 @@ namespace IS51BasicTerminal.Stubs
 			thread.Start();
 		}
 
+		/// <summary>While set, the board is switched off: what comes in is lost and nothing is answered.</summary>
+		public volatile bool Off;
+
 		/// <summary>Every byte the board has received so far, one char each.</summary>
 		public string Received {
 			get { lock (received) return received.ToString(); }
@@ -77,6 +80,8 @@ namespace IS51BasicTerminal.Stubs
 				int n = (int)read(master, buf, (IntPtr)buf.Length);
 				if (n <= 0)
 					break;
+				if (Off)
+					continue;
 				StringBuilder answer = new StringBuilder();
 				for (int i = 0; i < n; i++)
 					Take((char)buf[i], answer);
