@@ -39,7 +39,7 @@ namespace IS51BasicTerminal.Tests
 				Assert.Equal(new[] { "4800" }, t.CheckedRates());
 				Assert.False(t.Get<Button>("UBtn1").Enabled);
 				Assert.Equal("User 1", t.Get<Button>("UBtn1").Text);
-				// A saved port that is missing now is named in a message, and the window still opens.
+				// A saved port that is missing now brings a message, and the window still opens.
 				t.Click("EndBtn");
 				File.WriteAllLines("BasTerm.cfg", File.ReadAllLines("BasTerm.cfg").Select((line, i) => i == 1 ? "COM3" : line));
 				t.Answer<Form>(t.Start, box => Terminal.Press(box, "OK"));
