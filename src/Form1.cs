@@ -1075,9 +1075,8 @@ namespace IS51BasicTerminal
 		/// </summary>
 		private void LoadBtn_Click(object sender, System.EventArgs e) {
 			string sRl;
-			StreamReader sReader = null;
+			StreamReader sReader;
 
-			sRl = null;
 			// The path comes from the status label, so it is only meaningful once a file was
 			// chosen. LoadBtn stays disabled until then.
 			sReader = new StreamReader(sTFileLabel.Text);
@@ -1377,7 +1376,7 @@ namespace IS51BasicTerminal
 		/// are written as empty lines.
 		/// </summary>
 		private void WriteConfig() {
-			StreamWriter sWriter = null;
+			StreamWriter sWriter;
 
 			sWriter = new StreamWriter("BasTerm.cfg");
 			sWriter.WriteLine(sTFileLabel.Text);
@@ -1402,7 +1401,6 @@ namespace IS51BasicTerminal
 			sWriter.WriteLine(sUser6);
 			sWriter.WriteLine(sUTip6);
 			sWriter.Close();
-			return;
 		}
 
 		/// <summary>
