@@ -1323,7 +1323,6 @@ namespace IS51BasicTerminal
 			if (userDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				if (userDialog.UTBTitel.Text == "" || userDialog.UTBTitel.Text == "User 5") {
 					UBtn5.Enabled = false;
-					sUser5 = "";
 					sUTit5 = "User 5";
 					sUser5 = "";
 					sUTip5 = "User 5";
