@@ -7,7 +7,7 @@ using Xunit;
 
 namespace IS51BasicTerminal.Tests
 {
-	/// <summary>One test a job of the terminal, through the real Form1 and the board stand-in.</summary>
+	/// <summary>One test for each job of the terminal, through the real Form1 and the board stand-in.</summary>
 	public class JobTests
 	{
 		[Fact]
