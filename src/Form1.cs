@@ -107,7 +107,14 @@ namespace IS51BasicTerminal
 			foreach (System.Windows.Forms.ToolStripMenuItem baudItem in baudrateToolStripMenuItem.DropDownItems) {
 				baudItem.Checked = baudItem.Text == serialPort1.BaudRate.ToString();
 			}
-			// The port is the one that tSSioLabel names, as in schnittstelleToolStripMenuItem_Click.
+			OpenPort();
+		}
+
+		/// <summary>
+		/// Opens the port that tSSioLabel names. A port that is in use or missing stays closed;
+		/// the message says why.
+		/// </summary>
+		private void OpenPort() {
 			serialPort1.PortName = tSSioLabel.Text;
 			try {
 				serialPort1.Open();
@@ -1056,13 +1063,7 @@ namespace IS51BasicTerminal
 				tSSioLabel.Text = sioDialog.SioListBox.SelectedItem.ToString();
 			}
 			serialPort1.Close();
-			serialPort1.PortName = tSSioLabel.Text;
-			// A port that is in use or missing stays closed; the message says why.
-			try {
-				serialPort1.Open();
-			} catch (Exception ex) {
-				MessageBox.Show(ex.Message, "Meldung");
-			}
+			OpenPort();
 			WriteConfig();
 		}
 
